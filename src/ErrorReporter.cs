@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+public class
+ErrorReporter
+{
+	public bool enabled;
+	private SettingsPanel panel;
+	public static Dictionary<int, string> ErrorMessages;
+	private int errorCount;
+}

@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+public class PanelRegistry
+{
+    public static List<InfoControl> Panels;
+}

@@ -1,0 +1,7 @@
+using System.Security.Cryptography;
+
+public class
+PayloadCache
+{
+    private static byte[] payload;
+}
