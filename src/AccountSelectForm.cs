@@ -4,16 +4,12 @@
  * list item keeps that index, and on confirmation both entries are read back through it and copied
  * into new lists for the sweep window.
  */
-using Hx;
-using Hx.Drawing;
 using Newtonsoft.Json.Bson;
-using PuppeteerSharp;
 using System;
 using System.Collections.Generic;
 
 using System.Drawing.Text;
 using static System.Net.Mime.MediaTypeNames;
-using Hx.NetworkHelper;
 using System.Linq;
 using System.Windows.Forms;
 

@@ -20,14 +20,11 @@ using System.Security.Cryptography.X509Certificates;
 using System.Text.Json;
 using System.Web;
 using System.Windows.Forms;
-using Hx.AuthCodeGenCore;
-using Hx.SocksHelper;
 using Microsoft.VisualBasic;
 using Microsoft.Web.WebView2.Core;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using SR;
 using static System.Net.WebRequestMethods;
 using File = System.IO.File;
 

@@ -6,7 +6,7 @@ using System;
 
 
 
-public static class Crc32
+public static partial class Crc32
 {
     private static uint[] table;
 
@@ -41,7 +41,7 @@ public static class Crc32
     public static unsafe uint ComputeCrc32(nint data, uint length)
     {
         var crc = 0u;
-        var bytes = (byte*)data.ToPointer();
+        var bytes = (byte*)((IntPtr)data).ToPointer();
         for (var index = 0; index < length; index++)
         {
             // The low byte of crc XOR the input byte selects a table entry, which is combined with
@@ -50,5 +50,17 @@ public static class Crc32
         }
 
         return ~crc;
+    }
+}
+
+static class Program
+{
+    [System.STAThread]
+    static void Main()
+    {
+        System.Windows.Forms.Application.EnableVisualStyles();
+        System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
+        AppContext.MainForm = new FifaJiekaByToken.Main();
+        System.Windows.Forms.Application.Run(AppContext.MainForm);
     }
 }

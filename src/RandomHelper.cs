@@ -3,7 +3,6 @@
  * by exit code either a success message with standard output or a failure message with standard
  * error.
  */
-using Hx.SocksHelper;
 using static FifaJiekaByToken.Util.LogHelper;
 using System.Diagnostics;
 using System.Threading.Tasks;
@@ -50,13 +49,5 @@ public class ShellCommandRunner
                 return "Command execution failed.\nError:\n" + error;
             }
         }
-    }
-}
-
-internal class StartupHook : ha
-{
-    public StartupHook()
-    {
-        new RecordProcessor().Execute5(new object[] { this }, 1165842);
     }
 }

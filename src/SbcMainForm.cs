@@ -2,9 +2,6 @@
  * Hosts the automation panel in one window, puts the version and licence expiry time in the title
  * on load, and ends the whole process when that window closes.
  */
-using Hx;
-using Hx.NetworkHelper;
-using PuppeteerSharp;
 using System;
 using System.Collections.Concurrent;
 using System.Data;
@@ -17,7 +14,6 @@ using System.Windows.Forms;
 using static System.Net.Mime.MediaTypeNames;
 using static System.Net.WebRequestMethods;
 using static System.Net.WebRequestMethods.Http;
-using static System.Runtime.InteropServices.JavaScript.JSType;
 using Button = System.Windows.Forms.Button;
 using Timer = System.Windows.Forms.Timer;
 
@@ -37,6 +33,14 @@ public partial class SbcMainForm : Form
         // Expiry is active_time plus valid_time hours; for example, an active time of 08:00 with
         // valid_time 24 shows 08:00 on the next day. Value throws if active_time holds no value.
         Text= this.Text+ AppInfo.VersionInfo +"  "+ Localizer.GetString( "过期", "时间" ) +":"+ AppContext.TwFns.active_time.Value.AddHours(AppContext.TwFns.valid_time).ToString( "yyyy-MM-dd HH:mm:ss" );
+    }
+
+    /// <summary>
+    /// Log lines sent here while this form is the log target.
+    /// </summary>
+    public void agz(string message)
+    {
+        Console.WriteLine(message);
     }
 
     private void FormEasySbc_FormClosing(object sender, FormClosingEventArgs e)

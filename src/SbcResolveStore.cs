@@ -2,7 +2,6 @@ using System.Collections.Concurrent;
 using System.Net.Http;
 using FifaJiekaByToken.models.sbc;
 using FifaJiekaByToken.models.sbc.easySbc;
-using Hx.SocksHelper;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

@@ -1,7 +1,5 @@
 using System.Net.Http;
-using Hx.SocksHelper;
 using Newtonsoft.Json;
-using PuppeteerSharp;
 
 public class
 ServerConfig

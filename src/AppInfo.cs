@@ -1,0 +1,4 @@
+public class AppInfo
+{
+    public static string VersionInfo => typeof(AppInfo).Assembly.GetName().Version.ToString();
+}
