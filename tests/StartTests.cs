@@ -6,6 +6,20 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
+namespace System.Runtime.CompilerServices
+{
+    sealed class ModuleInitializerAttribute : Attribute { }
+}
+
+static class TestSetup
+{
+    /// <summary>
+    /// Forms made by a test would otherwise post the test's awaits to a message loop that nothing runs.
+    /// </summary>
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void Init() => WindowsFormsSynchronizationContext.AutoInstall = false;
+}
+
 public class StartTests
 {
     /// <summary>
@@ -18,6 +32,22 @@ public class StartTests
         AppContext.MainForm = new FifaJiekaByToken.Main();
         AppContext.MainForm.Show();
         return AppContext.MainForm;
+    }
+
+    /// <summary>
+    /// Waits for a job on this thread, which made the main window, then runs the log lines that
+    /// other threads handed to the window, as its message loop would.
+    /// </summary>
+    internal static void Wait(System.Threading.Tasks.Task task)
+    {
+        task.GetAwaiter().GetResult();
+        Application.DoEvents();
+    }
+
+    internal static T Wait<T>(System.Threading.Tasks.Task<T> task)
+    {
+        Wait((System.Threading.Tasks.Task)task);
+        return task.Result;
     }
 
     [Fact]
