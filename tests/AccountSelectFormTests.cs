@@ -32,8 +32,11 @@ public class AccountSelectFormTests
         Assert.Equal(new[] { "offered", "second" }, list.Items.Cast<object>().Select(i => i.ToString()));
         Assert.Equal(2, ((AccountListItem)list.Items[0]).Item_Index);
 
+        var confirm = (Button)form.Controls.Find("button_confirm", false).Single();
+        Assert.Equal("请选择要导入的账号", StartTests.MessageShownBy(confirm.PerformClick));
+        Assert.False(form.IsDisposed);
         list.SetItemChecked(0, true);
-        ((Button)form.Controls.Find("button_confirm", false).Single()).PerformClick();
+        confirm.PerformClick();
 
         var sweep = Application.OpenForms.OfType<SweepForm>().Last();
         Assert.Equal(new[] { views[2] }, sweep.Accounts);

@@ -47,18 +47,7 @@ public class BrowserTests
         WebView2.DefaultScriptHandler = s => s.Contains("price-history") ? throw new InvalidOperationException("no page") : "\"1\"";
         var form = new FutbinForm();
         form.Show();
-        string message = null;
-        var timer = new Timer { Interval = 200 };
-        timer.Tick += (s, e) =>
-        {
-            var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name.Contains("MessageBox"));
-            if (box == null) return;
-            message = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(box) as string ?? box.Text;
-            timer.Stop();
-            box.Close();
-        };
-        timer.Start();
-        Field<Button>(form, "getPlayerInfoButton").PerformClick();
+        var message = StartTests.MessageShownBy(() => Field<Button>(form, "getPlayerInfoButton").PerformClick());
         WebView2.DefaultScriptHandler = null;
         Assert.Equal("获取失败", message);
         Assert.Equal("", Field<TextBox>(form, "playerIdTextBox").Text);

@@ -50,6 +50,26 @@ public class StartTests
         return task.Result;
     }
 
+    /// <summary>
+    /// Runs the action and closes the message box it shows, returning the box's text.
+    /// </summary>
+    internal static string MessageShownBy(Action action)
+    {
+        string message = null;
+        var timer = new Timer { Interval = 200 };
+        timer.Tick += (s, e) =>
+        {
+            var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name.Contains("MessageBox"));
+            if (box == null) return;
+            message = box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(box) as string ?? box.Text;
+            timer.Stop();
+            box.Close();
+        };
+        timer.Start();
+        action();
+        return message;
+    }
+
     [Fact]
     public void Start_WithoutAuthInfo_EndsTheApplication()
     {
