@@ -45,9 +45,10 @@ public partial class Arithmetic
                 }
                 if (!((double)result < 9.223372036854776e+18))
                 {
-                    // When the result reads as 2^63 or more, it is rebuilt as its signed reading
-                    // minus 2^63, cast to ulong, plus 2^63 added back as an unsigned constant.
-                    result = (ulong)((long)result - 9.223372036854776e+18) + 9223372036854775808ul;
+                    // The signed cast above overflows from 2^63 on, so the result is rebuilt from
+                    // the number: the number minus 2^63, cast to long and then ulong, plus 2^63
+                    // added back as an unsigned constant.
+                    result = (ulong)(long)(number - 9.223372036854776e+18) + 9223372036854775808ul;
                 }
             }
             else if (!(number > -9.223372036854778e+18 && number < 9.223372036854776e+18))

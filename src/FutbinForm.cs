@@ -312,7 +312,8 @@ return content.match(reg)[1];
             var defId  = defIdResult;
 
             // The id captured from the current URL selects the matching price box, whose
-            // price-history link is read; a null result becomes an empty string.
+            // price-history link is read; a null result, which arrives as the text null, becomes an
+            // empty string.
             var priceHistoryResult = (await browser.ExecuteScriptAsync(@"(() => {
 var reg = /25\/player\/(\d+)\//g
 var all = window.location.href.matchAll(reg)
@@ -320,7 +321,7 @@ var id = all.next().value[1]
 return document.querySelector(`.price-box[data-id='${id}']`).querySelector('.price-history').href
 
 })()")) ?? "";
-            var priceHistoryUrl  = priceHistoryResult;
+            var priceHistoryUrl  = priceHistoryResult == "null" ? "" : priceHistoryResult;
             playerIdTextBox.Text = playerId.Replace("\"", "");
             playerRareIdTextBox.Text = rareId.Replace("\"", "");
             defIdTextBox.Text = defId.Replace("\"", "");
@@ -347,8 +348,8 @@ return document.querySelector(`.price-box[data-id='${id}']`).querySelector('.pri
     private void DevToolsButton_Click(object sender, EventArgs e)
     {
         // Needs CoreWebView2, which exists only after the initialisation awaited in
-        // FutbinForm_Load has completed.
-        browser.CoreWebView2.OpenDevToolsWindow();
+        // FutbinForm_Load has completed; before that the click does nothing.
+        browser.CoreWebView2?.OpenDevToolsWindow();
     }
 
 

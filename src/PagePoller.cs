@@ -11,6 +11,7 @@ public class PagePoller
 
     public void Begin(IPage page, PageContext context)
     {
+        running = true;
         Thread @as = new Thread(Poll);
         @as.Start();
     }

@@ -4,8 +4,8 @@
  * client built from a proxy setting. GetPriceAsync normalizes the platform and asks GetLocalPrice
  * first. Only on a miss does it call FetchPriceFromFutbinAsync, and it stores any non-null result
  * with SetLocalPrice. The cache list is shared static state: it is created lazily from the file on
- * the first lookup and rewritten to the file in full on every store, with fileLock guarding the
- * load and the write.
+ * the first lookup and rewritten to the file in full on every store, with fileLock guarding every
+ * use of it.
  */
 using Convert = System.Convert;
 using System.IO;
@@ -83,21 +83,21 @@ public class PriceFetcher
                     ErrorLog("获取价格缓存失败！" + ex.Message, true);
                 }
             }
-        }
 
-        // Both sides are uppercased, so platform case never matters; when duplicates exist, the
-        // earliest-added entry is the one found.
-        var cachedItem = priceCache.FirstOrDefault(x => x.PlayerResourceId == ID && x.Platform.ToUpper() == platform.ToUpper());
-        if (cachedItem == null) return null;
+            // Both sides are uppercased, so platform case never matters; when duplicates exist, the
+            // earliest-added entry is the one found.
+            var cachedItem = priceCache.FirstOrDefault(x => x.PlayerResourceId == ID && x.Platform.ToUpper() == platform.ToUpper());
+            if (cachedItem == null) return null;
 
-        // Entries that were fresh at load can age while the program runs, so expiry is checked
-        // again here and the stale entry is removed from memory.
-        if (DateTime.Now - cachedItem.Timestamp > TimeSpan.FromMinutes(90))
-        {
-            priceCache.Remove(cachedItem);
-            return null;
+            // Entries that were fresh at load can age while the program runs, so expiry is checked
+            // again here and the stale entry is removed from memory.
+            if (DateTime.Now - cachedItem.Timestamp > TimeSpan.FromMinutes(90))
+            {
+                priceCache.Remove(cachedItem);
+                return null;
+            }
+            return new FutbinModel() { LCPrice = cachedItem.Price };
         }
-        return new FutbinModel() { LCPrice = cachedItem.Price };
     }
 
     private static void SetLocalPrice(long ID, string platform, long price)

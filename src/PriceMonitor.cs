@@ -65,10 +65,16 @@ public class PriceMonitor
         // script call has finished.
         this.Window.aic.Invoke(new Action(async () =>
         {
+            if (Window.aic.CoreWebView2 == null)
+            {
+                tcs.SetResult(true);
+                return;
+            }
             try
             {
                 // Keeps successful sales among the first 15 rows, sorts their third column
-                // numerically and stores index 1. For example, 1200, 1500 and 900 give 1200.
+                // numerically and stores index 1. For example, 1200, 1500 and 900 give 1200. With
+                // fewer than two sales, or when the fetch fails, it stores 0.
                 await Window.aic.CoreWebView2.ExecuteScriptAsync($@"(async () => {{ 
                 var a = await fetch({JsonSerializer.Serialize(url)});
                 var b = await a.text();
@@ -84,7 +90,7 @@ public class PriceMonitor
                 var allSoldFor = allTrs.map(v => v.querySelectorAll('td')[2].innerHTML.replaceAll(',', ''));
                 allSoldFor.sort((a,b) => a - b);
                 df = null;
-                window.hxMinSoldFor{nowId} = allSoldFor[1]}})()");
+                window.hxMinSoldFor{nowId} = allSoldFor[1] ?? 0}})().catch(() => window.hxMinSoldFor{nowId} = 0)");
             }
             finally
             {
@@ -96,16 +102,22 @@ public class PriceMonitor
 
         int result = 0;
         // The fetch inside the script runs after ExecuteScriptAsync returns, so the global is
-        // polled every 100 ms. Only a positive integer ends the loop.
+        // polled every 100 ms until the script has set it.
         while (true)
         {
             tcs = new TaskCompletionSource<bool>();
             this.Window.aic.Invoke(new Action(async () =>
             {
+                // Without CoreWebView2 the loop ends with result 0.
+                if (Window.aic.CoreWebView2 == null)
+                {
+                    tcs.SetResult(true);
+                    return;
+                }
                 var price = await Window.aic.ExecuteScriptAsync($"window.hxMinSoldFor{nowId}");
                 // The result comes back as JSON, so a string value is quoted.
                 int.TryParse(price.Replace("\"", ""), out result);
-                if (result > 0)
+                if (price != "null")
                 {
                     // Removing the global keeps one entry from being left behind per request.
                     await Window.aic.ExecuteScriptAsync($"delete window.hxMinSoldFor{nowId}");
@@ -180,7 +192,7 @@ public class PriceMonitor
                 df.appendChild(dom);
 
                 var price = df.querySelector('{priceClass}').querySelector("".price.inline-with-icon.lowest-price-1"").innerText.replaceAll(',', '')
-                window.hxNowPrice{nowId} = price}})()");
+                window.hxNowPrice{nowId} = price}})().catch(() => window.hxNowPrice{nowId} = 0)");
             }
             finally
             {
@@ -203,7 +215,7 @@ public class PriceMonitor
                 }
                 var price = await Window.aic.ExecuteScriptAsync($"window.hxNowPrice{nowId}");
                 int.TryParse(price.Replace("\"", ""), out result);
-                if (result > 0)
+                if (price != "null")
                 {
                     await Window.aic.ExecuteScriptAsync($"delete window.hxNowPrice{nowId}");
                     tcs.SetResult(true);

@@ -57,6 +57,7 @@ public class UiHelper
         try
         {
             pictureBox.Image?.Dispose();
+            pictureBox.Image = null;
         }
         catch { }
 
@@ -94,7 +95,7 @@ public class UiHelper
         }
         catch (Exception)
         {
-            AppGlobals.ir.AC99AC04("图片地址错误", null);
+            if (AppGlobals.ir != null && !AppGlobals.ir.IsDisposed) AppGlobals.ir.AC99AC04("图片地址错误", null);
             if (pictureBox.Image != null) { pictureBox.Image.Dispose(); pictureBox.Image = null; }
         }
     }

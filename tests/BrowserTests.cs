@@ -1,6 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 using Microsoft.Web.WebView2.WinForms;
@@ -66,5 +69,77 @@ public class BrowserTests
         Assert.Equal(-1, await PriceMonitor.Instance.GetNowPrice("https://example.test/sales/1", "ps"));
         Assert.True(PriceMonitor.Instance.Window.Visible);
         PriceMonitor.Instance.Window.Close();
+    }
+
+    /// <summary>
+    /// A price page whose scripts run in a JavaScript engine as the browser runs them, its globals
+    /// kept between calls: fetch fails when sales is null, else the page's sales table holds those
+    /// successful sales and its price box, if any, shows the first.
+    /// </summary>
+    static Func<string, string> SalesPage(params string[] sales)
+    {
+        var js = new Jint.Engine().Execute("var window = this, sales = " + Newtonsoft.Json.JsonConvert.SerializeObject(sales) + @";
+            function fetch(url) { return sales ? Promise.resolve({ text: async () => '' }) : Promise.reject(new Error('offline')); }
+            var document = { createElement: () => ({}), createDocumentFragment: () => ({ appendChild() {},
+                querySelector: () => sales.length ? { querySelector: () => ({ innerText: sales[0] }) } : null,
+                querySelectorAll: () => sales.map(p => ({ querySelector: () => ({}), querySelectorAll: () => [0, 0, { innerHTML: p }] })) }) };");
+        return script => js.Evaluate("JSON.stringify(eval(" + Newtonsoft.Json.JsonConvert.SerializeObject(script) + ")) ?? 'null'").ToString();
+    }
+
+    /// <summary>
+    /// Runs what is posted to it on the thread pool, as with no context, but keeps the error of an
+    /// async void handler, which would otherwise end the test run.
+    /// </summary>
+    class Catching : SynchronizationContext
+    {
+        public Exception Error;
+        public override void Post(SendOrPostCallback d, object state) => ThreadPool.QueueUserWorkItem(_ => Run(() => d(state)));
+        public T Run<T>(Func<T> action)
+        {
+            SetSynchronizationContext(this);
+            try { return action(); }
+            finally { SetSynchronizationContext(null); }
+        }
+        void Run(Action action)
+        {
+            try { Run(() => { action(); return 0; }); } catch (Exception e) { Error = e; }
+        }
+    }
+
+    /// <summary>
+    /// Runs a price request off the window's thread, answering the window's Invoke calls for up to
+    /// 10 seconds; an error on the window's thread, which would end the program, fails the test.
+    /// </summary>
+    static int? Request(Func<Task<int>> request)
+    {
+        var context = new Catching();
+        var task = Task.Run(() => context.Run(request));
+        for (var watch = Stopwatch.StartNew(); !task.IsCompleted && watch.ElapsedMilliseconds < 10000;) Application.DoEvents();
+        Assert.Null(context.Error);
+        return task.IsCompleted ? task.Result : null;
+    }
+
+    [Fact]
+    public void PriceMonitor_PricesFromPageAndZeroWithout()
+    {
+        const string url = "https://example.test/sales/1";
+        var monitor = PriceMonitor.Instance;
+        monitor.Window?.Close();
+        monitor.Window = new MonitorForm();
+        _ = monitor.Window.Handle; // the window is made, its browser core not yet
+        Assert.Equal(0, Request(() => monitor.GetMinSoldPrice(url, "pc")));
+
+        WebView2.DefaultScriptHandler = SalesPage("1,200", "1,500", "900");
+        monitor.ShowPanel(null);
+        Assert.Equal(1200, Request(() => monitor.GetMinSoldPrice(url, "pc")));
+        monitor.Window.aic.CoreWebView2.ScriptHandler = SalesPage("1,200");
+        Assert.Equal(0, Request(() => monitor.GetMinSoldPrice(url, "pc")));
+        Assert.Equal(1200, Request(() => monitor.GetNowPrice(url, "pc")));
+        monitor.Window.aic.CoreWebView2.ScriptHandler = SalesPage(null);
+        Assert.Equal(0, Request(() => monitor.GetMinSoldPrice(url, "ps")));
+        monitor.Window.aic.CoreWebView2.ScriptHandler = SalesPage();
+        Assert.Equal(0, Request(() => monitor.GetNowPrice(url, "ps")));
+        WebView2.DefaultScriptHandler = null;
+        monitor.Window.Close();
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Drawing;
 using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -67,6 +68,19 @@ public class OutsideServiceTests
     }
 
     [Fact]
+    public async Task Price_LookupsWhileOthersStore()
+    {
+        var now = DateTime.Now;
+        File.WriteAllLines(CacheFile, Enumerable.Range(1, 5000).Select(i => $"{i}|PC|{i}|{now:yyyy-MM-dd HH:mm}"));
+        Restart();
+        var stores = Task.WhenAll(Enumerable.Range(50001, 20).Select(id => Task.Run(() => PriceFetcher.GetPriceAsync(id, "pc", Stubs.Address))));
+        var lookups = Task.Run(async () => { while (!stores.IsCompleted) Assert.Equal(5000, (await PriceFetcher.GetPriceAsync(5000, "PC", Stubs.Address)).LCPrice); });
+        Assert.All(await stores, Assert.NotNull);
+        await lookups;
+        Assert.Equal(5020, File.ReadAllLines(CacheFile).Length);
+    }
+
+    [Fact]
     public async Task Solutions_FetchedOnceThenCached()
     {
         var solution = await SolutionService.FetchFirstSolutionAsync(40, false, false);
@@ -99,10 +113,12 @@ public class OutsideServiceTests
     public void CardImage_FetchedThenReadFromDisk()
     {
         var main = StartTests.ShowMain("sk");
-        var box = new PictureBox { Width = 10, Height = 12 };
+        var box = new PictureBox { Width = 10, Height = 12, Image = new Bitmap(10, 12) };
         var file = Path.Combine(AppGlobals.D8949629, "imgs", "cardid", "20801");
         File.Delete(file);
-        StartTests.Wait(UiHelper.LoadCardImageAsync(box, "20801", true));
+        var load = UiHelper.LoadCardImageAsync(box, "20801", true);
+        box.DrawToBitmap(new Bitmap(10, 12), box.ClientRectangle);
+        StartTests.Wait(load);
         Assert.True(File.Exists(file));
         Assert.Equal(10, box.Image.Width);
         StartTests.Wait(UiHelper.LoadCardImageAsync(box, "20801", true));
