@@ -53,8 +53,9 @@ public class PriceMonitor
             nowId = requestCounter;
         }
 
-        // Returns -1 when the browser control is missing, after opening the panel.
-        if (Window == null || Window.aic == null)
+        // Returns -1 when the browser control is missing or its window was closed, after opening
+        // the panel.
+        if (Window == null || Window.IsDisposed || Window.aic == null)
         {
             ShowPanel(null);
             return -1;
@@ -165,7 +166,7 @@ public class PriceMonitor
             nowId = requestCounter;
         }
 
-        if (Window == null || Window.aic == null)
+        if (Window == null || Window.IsDisposed || Window.aic == null)
         {
             ShowPanel(null);
             return -1;

@@ -65,7 +65,6 @@ public class BrowserTests
         Assert.Equal(-1, await PriceMonitor.Instance.GetMinSoldPrice("https://example.test/sales/1?platform=pc", "PC"));
         Assert.True(PriceMonitor.Instance.Window.Visible);
         PriceMonitor.Instance.Window.Close();
-        PriceMonitor.Instance.Window = null;
         Assert.Equal(-1, await PriceMonitor.Instance.GetNowPrice("https://example.test/sales/1", "ps"));
         Assert.True(PriceMonitor.Instance.Window.Visible);
         PriceMonitor.Instance.Window.Close();
