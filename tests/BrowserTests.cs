@@ -92,16 +92,15 @@ public class BrowserTests
     class Catching : SynchronizationContext
     {
         public Exception Error;
-        public override void Post(SendOrPostCallback d, object state) => ThreadPool.QueueUserWorkItem(_ => Run(() => d(state)));
+        public override void Post(SendOrPostCallback d, object state) => ThreadPool.QueueUserWorkItem(_ =>
+        {
+            try { Run(() => { d(state); return 0; }); } catch (Exception e) { Error = e; }
+        });
         public T Run<T>(Func<T> action)
         {
             SetSynchronizationContext(this);
             try { return action(); }
             finally { SetSynchronizationContext(null); }
-        }
-        void Run(Action action)
-        {
-            try { Run(() => { action(); return 0; }); } catch (Exception e) { Error = e; }
         }
     }
 
