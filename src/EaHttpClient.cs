@@ -27,26 +27,26 @@ public class EaHttpClient
     public class Response
     {
         /// <summary>HTTP status, 0 when no answer came.</summary>
-        public int fvy;
+        public int StatusCode;
         /// <summary>Response body.</summary>
-        public string C5957D18;
+        public string Body;
         /// <summary>Error text: the reason phrase or the exception message.</summary>
-        public string BD1D45AE;
+        public string Error;
     }
 
     /// <summary>GET</summary>
-    public static Task<Response> B2A872B7(string sessionId, string path, string accessToken, RequestContext requestContext, Dictionary<string, string> headers, bool quiet) =>
+    public static Task<Response> Get(string sessionId, string path, string accessToken, RequestContext requestContext, Dictionary<string, string> headers, bool quiet) =>
         Send(HttpMethod.Get, Host, path, null, sessionId, accessToken, headers);
 
     /// <summary>PUT, used to bid.</summary>
-    public static Task<Response> sw(string accessToken, string path, string body, string sessionId, RequestContext requestContext, Dictionary<string, string> headers, bool quiet) =>
+    public static Task<Response> Put(string accessToken, string path, string body, string sessionId, RequestContext requestContext, Dictionary<string, string> headers, bool quiet) =>
         Send(HttpMethod.Put, Host, path, body, sessionId, accessToken, headers);
 
     /// <summary>
     /// POST. With extra headers the first argument is the host and the fourth the access token,
     /// as the pin event sends them.
     /// </summary>
-    public static Task<Response> E61B26BA(string accessToken, string path, string body, string sessionId, RequestContext requestContext, Dictionary<string, string> headers, bool quiet)
+    public static Task<Response> Post(string accessToken, string path, string body, string sessionId, RequestContext requestContext, Dictionary<string, string> headers, bool quiet)
     {
         if (headers != null)
         {
@@ -70,13 +70,13 @@ public class EaHttpClient
             }
             if (body != null) request.Content = new StringContent(body, Encoding.UTF8, "application/json");
             using var response = await client.SendAsync(request);
-            result.fvy = (int)response.StatusCode;
-            result.C5957D18 = await response.Content.ReadAsStringAsync();
-            result.BD1D45AE = response.IsSuccessStatusCode ? "" : response.ReasonPhrase;
+            result.StatusCode = (int)response.StatusCode;
+            result.Body = await response.Content.ReadAsStringAsync();
+            result.Error = response.IsSuccessStatusCode ? "" : response.ReasonPhrase;
         }
         catch (Exception ex)
         {
-            result.BD1D45AE = ex.Message;
+            result.Error = ex.Message;
         }
         return result;
     }
