@@ -79,7 +79,7 @@ public partial class AccountSelectForm : Form
 
         // Resets the main form's service number choice to its first entry before the sweep window
         // opens.
-        AppContext.MainF.comboBox_serviceNumber.SelectedIndex = 0;
+        AppContext.MainForm.comboBox_serviceNumber.SelectedIndex = 0;
         new SweepForm( lst_accountInfo, lst_taskInfo ).Show( );
         Close( );
     }

@@ -1,19 +1,13 @@
 /*
- * Global state shared by the windows: the main window (held as MainForm, MainF points at the same
- * window), the form that takes log lines, the signed-in user's permissions and licence time, and
- * the data folder. Nothing in the program fills AuthInfo, so the permission gate closes a plain
- * start.
+ * Global state shared by the windows: the main window, the form that takes log lines, the
+ * signed-in user's permissions and licence time, and the data folder. Nothing in the program fills
+ * AuthInfo, so the permission gate closes a plain start.
  */
 using System;
 
 public static class AppContext
 {
     public static FifaJiekaByToken.Main MainForm;
-    public static FifaJiekaByToken.Main MainF
-    {
-        get { return MainForm; }
-        set { MainForm = value; }
-    }
     public static SbcMainForm LogF;
     public static AuthData AuthInfo;
     public static TimeWindow TwFns = new TimeWindow();

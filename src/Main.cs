@@ -1,6 +1,6 @@
 /*
  * The main window. The feature panels stay hidden until PermissionManager shows the ones the
- * signed-in user may use; AC99AC04 appends a line to the log box and F6B9A43E is the status line.
+ * signed-in user may use; StatusLabel is the status line.
  */
 using System;
 using System.Drawing;
@@ -30,7 +30,7 @@ namespace FifaJiekaByToken
         public TextBox pushPlusTokenBox = new TextBox { Location = new Point(10, 170), Width = 300 };
         public ComboBox comboBox_serviceNumber = new ComboBox { Location = new Point(320, 170), DropDownStyle = ComboBoxStyle.DropDownList };
         public TextBox logBox = new TextBox { Location = new Point(10, 200), Size = new Size(760, 300), Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical };
-        public Label F6B9A43E = new Label { Dock = DockStyle.Bottom };
+        public Label StatusLabel = new Label { Dock = DockStyle.Bottom };
 
         public Main()
         {
@@ -38,18 +38,18 @@ namespace FifaJiekaByToken
             ClientSize = new Size(780, 540);
             comboBox_serviceNumber.Items.Add("1");
             Controls.AddRange(new Control[] { ScanStatusLabel, ScanControl, CardCheckControl, CardCheckPanel, AutoCardCheckControl,
-                WebActivationControl, SbcControl, PackControl, pushPlusTokenBox, comboBox_serviceNumber, logBox, F6B9A43E });
+                WebActivationControl, SbcControl, PackControl, pushPlusTokenBox, comboBox_serviceNumber, logBox, StatusLabel });
             Load += (s, e) => PermissionManager.ApplyPermissionVisibility();
         }
 
         /// <summary>
         /// Appends a line to the log box.
         /// </summary>
-        public void AC99AC04(string message, object color)
+        public void AppendLog(string message, object color)
         {
             if (InvokeRequired)
             {
-                BeginInvoke(new Action(() => AC99AC04(message, color)));
+                BeginInvoke(new Action(() => AppendLog(message, color)));
                 return;
             }
             logBox.AppendText(message + Environment.NewLine);

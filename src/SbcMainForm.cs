@@ -38,7 +38,7 @@ public partial class SbcMainForm : Form
     /// <summary>
     /// Log lines sent here while this form is the log target.
     /// </summary>
-    public void agz(string message)
+    public void AppendLog(string message)
     {
         Console.WriteLine(message);
     }

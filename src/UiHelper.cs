@@ -18,20 +18,19 @@ public class UiHelper
         {
             UiHelper.SetStatusText(message);
         }
-        if (AppGlobals.ir != null && !AppGlobals.ir.IsDisposed)
+        if (AppContext.MainForm != null && !AppContext.MainForm.IsDisposed)
         {
-            AppGlobals.ir.AC99AC04(message, null);
+            AppContext.MainForm.AppendLog(message, null);
         }
-        else if (AppGlobals.it != null && !AppGlobals.it.IsDisposed)
+        else if (AppContext.LogF != null && !AppContext.LogF.IsDisposed)
         {
-            AppGlobals.it.agz(message);
+            AppContext.LogF.AppendLog(message);
         }
-        if (AppGlobals.D22EEC12 != null && !AppGlobals.D22EEC12.IsDisposed)
+        if (AppGlobals.LogWindow != null && !AppGlobals.LogWindow.IsDisposed)
         {
-            AppGlobals.D22EEC12.B0897C21(message);
+            AppGlobals.LogWindow.AppendLog(message);
         }
-        var fuv = AppGlobals.fuv;
-        fuv?.adn(message);
+        AppGlobals.LogListener?.AppendLog(message);
     }
 
     /// <summary>
@@ -40,9 +39,9 @@ public class UiHelper
     /// <param name="message"></param>
     public static void SetStatusText(string message)
     {
-        if (AppGlobals.ir != null)
+        if (AppContext.MainForm != null)
         {
-            AppGlobals.ir.F6B9A43E.Text = message;
+            AppContext.MainForm.StatusLabel.Text = message;
         }
     }
 
@@ -62,7 +61,7 @@ public class UiHelper
         catch { }
 
         // 构建文件路径
-        string filePath = Path.Combine(AppGlobals.D8949629, "imgs", isCardImage ? "cardid" : "ratity", imageName);
+        string filePath = Path.Combine(AppContext.FjbFolderBasePath, "imgs", isCardImage ? "cardid" : "ratity", imageName);
         if (File.Exists(filePath))
         {
             pictureBox.Image = ResizeImage(Image.FromFile(filePath), pictureBox.Width, pictureBox.Height);
@@ -95,7 +94,7 @@ public class UiHelper
         }
         catch (Exception)
         {
-            if (AppGlobals.ir != null && !AppGlobals.ir.IsDisposed) AppGlobals.ir.AC99AC04("图片地址错误", null);
+            if (AppContext.MainForm != null && !AppContext.MainForm.IsDisposed) AppContext.MainForm.AppendLog("图片地址错误", null);
             if (pictureBox.Image != null) { pictureBox.Image.Dispose(); pictureBox.Image = null; }
         }
     }
@@ -176,7 +175,7 @@ public class UiHelper
             }
             catch (Exception)
             {
-                AppGlobals.ir.AC99AC04($"{fieldName}-输入错误", null);
+                AppContext.MainForm.AppendLog($"{fieldName}-输入错误", null);
             }
         }
         return result;

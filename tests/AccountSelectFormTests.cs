@@ -25,7 +25,7 @@ public class AccountSelectFormTests
     public void Confirm_OpensSweepFormWithCheckedPairs()
     {
         StartTests.ShowMain("sk");
-        AppContext.MainF.comboBox_serviceNumber.SelectedIndex = -1;
+        AppContext.MainForm.comboBox_serviceNumber.SelectedIndex = -1;
         var (form, list, views, infos) = Open();
         MarketItemStore.RemoveItems([views[0]]);
 
@@ -42,10 +42,10 @@ public class AccountSelectFormTests
         Assert.Equal(new[] { views[2] }, sweep.Accounts);
         Assert.Equal(new[] { infos[2] }, sweep.Tasks);
         Assert.Equal("offered", sweep.accountList.Items[0]);
-        Assert.Equal(0, AppContext.MainF.comboBox_serviceNumber.SelectedIndex);
+        Assert.Equal(0, AppContext.MainForm.comboBox_serviceNumber.SelectedIndex);
         Assert.True(form.IsDisposed);
         sweep.Close();
-        AppContext.MainF.Close();
+        AppContext.MainForm.Close();
     }
 
     [Fact]

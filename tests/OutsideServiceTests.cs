@@ -114,7 +114,7 @@ public class OutsideServiceTests
     {
         var main = StartTests.ShowMain("sk");
         var box = new PictureBox { Width = 10, Height = 12, Image = new Bitmap(10, 12) };
-        var file = Path.Combine(AppGlobals.D8949629, "imgs", "cardid", "20801");
+        var file = Path.Combine(AppContext.FjbFolderBasePath, "imgs", "cardid", "20801");
         File.Delete(file);
         var load = UiHelper.LoadCardImageAsync(box, "20801", true);
         box.DrawToBitmap(new Bitmap(10, 12), box.ClientRectangle);
@@ -124,8 +124,8 @@ public class OutsideServiceTests
         StartTests.Wait(UiHelper.LoadCardImageAsync(box, "20801", true));
         Assert.Equal(1, RequestsFor("faces/20801.png"));
 
-        Directory.CreateDirectory(Path.Combine(AppGlobals.D8949629, "imgs", "ratity"));
-        File.Delete(Path.Combine(AppGlobals.D8949629, "imgs", "ratity", "1"));
+        Directory.CreateDirectory(Path.Combine(AppContext.FjbFolderBasePath, "imgs", "ratity"));
+        File.Delete(Path.Combine(AppContext.FjbFolderBasePath, "imgs", "ratity", "1"));
         StartTests.Wait(UiHelper.LoadCardImageAsync(box, "1", false));
         Assert.Equal(1, RequestsFor("items/gold-rare.png"));
 

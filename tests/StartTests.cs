@@ -126,10 +126,10 @@ public class StartTests
     {
         var main = ShowMain("sk");
         UiHelper.LogMessage("扫描开始");
-        Assert.Equal("扫描开始", main.F6B9A43E.Text);
+        Assert.Equal("扫描开始", main.StatusLabel.Text);
         Assert.Contains("扫描开始", main.logBox.Text);
         MessageLogger.Log("第二行", false);
-        Assert.Equal("扫描开始", main.F6B9A43E.Text);
+        Assert.Equal("扫描开始", main.StatusLabel.Text);
         Assert.Contains("第二行", main.logBox.Text);
         main.Close();
     }
