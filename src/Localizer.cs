@@ -5,8 +5,3 @@ public class Localizer
 {
     public static string GetString(params string[] words) => string.Concat(words);
 }
-
-public class LocalizationHelper
-{
-    public static string abz(string[] words) => Localizer.GetString(words);
-}

@@ -7,7 +7,7 @@ public class PriceMath
     /// 100 up to 10,000, 250 up to 50,000, 500 up to 100,000 and 1,000 above; the lowest price is
     /// 150. For example 1,000 goes to 950 and 10,100 to 10,000.
     /// </summary>
-    public static int po(int price, int steps)
+    public static int StepDown(int price, int steps)
     {
         for (int i = 0; i < steps; i++)
         {

@@ -67,6 +67,6 @@ public class MarketTests
     [InlineData(1100, 3, 900)]
     public void PriceMath_StepsDownByMarketSteps(int price, int steps, int expected)
     {
-        Assert.Equal(expected, PriceMath.po(price, steps));
+        Assert.Equal(expected, PriceMath.StepDown(price, steps));
     }
 }
