@@ -48,7 +48,7 @@ public class FutbinForm : Form
     /// Public so another form can assign it; when null or disposed, the scraped values go only into
     /// this window's text boxes.
     /// </summary>
-    public hd editForm;
+    public PlayerEditForm editForm;
     private System.ComponentModel.IContainer components = null;
  
     public Microsoft.Web.WebView2.WinForms.WebView2 browser;
@@ -251,13 +251,13 @@ public class FutbinForm : Form
     {
         // A null or empty proxy string skips the custom environment and leaves WebView2 with its
         // default one.
-        var proxy = CE354030.dps(b.ix.mx);
+        var proxy = ProxyHelper.Normalize(AppSettings.Instance.Proxy);
         if (!string.IsNullOrEmpty(proxy))
         {
    
 
 
-            var proxyAddress = c.jx(proxy);
+            var proxyAddress = ProxyAddress.WithScheme(proxy);
 
 
 
@@ -287,29 +287,26 @@ public class FutbinForm : Form
             // Each script returns its first regex capture; ExecuteScriptAsync hands the value back
             // JSON-encoded, so a string such as 123 arrives as "123" with quotes, which are
             // removed before display.
-            var rareIdResult = await browser.ExecuteScriptAsync(@"(() => {
+            var rareId = await browser.ExecuteScriptAsync(@"(() => {
 var img = document.querySelector(`.playercard-option-wrapper .playercard-26 .playercard-26-bg`);
 var imgSrc = img.src;
   var reg = /tbin\.com\/content\/fifa26\/img\/cards\/hd\/(\d+?)_/;
 return imgSrc.match(reg)[1];
 })();");
-            var rareId  = rareIdResult;
-            var playerIdResult = await browser.ExecuteScriptAsync(@"(() => {
+            var playerId = await browser.ExecuteScriptAsync(@"(() => {
 var meta = document.querySelector(`meta[property='og:image']`)
 var content = meta.getAttribute(`content`);
 var reg = /fifa26\/img\/players\/(\d+?)\.png/i
 return content.match(reg)[1];
 })();
 ");
-            var playerId  = playerIdResult;
-            var defIdResult = await browser.ExecuteScriptAsync(@"(function() {
+            var defId = await browser.ExecuteScriptAsync(@"(function() {
   var regEx = /img\/players\/p(\d+)\.png/ig;
   var linkDom = document.querySelector('.player-header-card-section .playercard-25-special-img');
   var link = linkDom.src;
   var playerId = regEx.exec(link)[1];
   return playerId;
 }) ()");
-            var defId  = defIdResult;
 
             // The id captured from the current URL selects the matching price box, whose
             // price-history link is read; a null result, which arrives as the text null, becomes an
@@ -329,9 +326,9 @@ return document.querySelector(`.price-box[data-id='${id}']`).querySelector('.pri
             // id stays in this window.
             if (editForm != null && !editForm.IsDisposed)
             {
-                editForm.fvp.Text = playerIdTextBox.Text;
-                editForm.fvq.Text = playerRareIdTextBox.Text;
-                editForm.fvv.Text = priceHistoryUrl.Replace("\"", "");
+                editForm.playerIdTextBox.Text = playerIdTextBox.Text;
+                editForm.playerRareIdTextBox.Text = playerRareIdTextBox.Text;
+                editForm.priceHistoryTextBox.Text = priceHistoryUrl.Replace("\"", "");
             }
 
         }

@@ -25,11 +25,11 @@ public class BrowserTests
     [Fact]
     public void FutbinForm_LoadsHomeAndCopiesPlayerInfo()
     {
-        b.ix.mx = " 127.0.0.1:8888 ";
+        AppSettings.Instance.Proxy = " 127.0.0.1:8888 ";
         WebView2.DefaultScriptHandler = PlayerPage;
-        var form = new FutbinForm { editForm = new hd() };
+        var form = new FutbinForm { editForm = new PlayerEditForm() };
         form.Show();
-        b.ix.mx = "";
+        AppSettings.Instance.Proxy = "";
         Assert.Equal("https://www.futbin.com/", form.browser.CoreWebView2.Source);
         Assert.Equal("--proxy-server=http://127.0.0.1:8888", form.browser.Environment.Options.AdditionalBrowserArguments);
         Field<Button>(form, "devToolsButton").PerformClick();
@@ -40,7 +40,7 @@ public class BrowserTests
         Assert.Equal("3", Field<TextBox>(form, "playerRareIdTextBox").Text);
         Assert.Equal("50352449", Field<TextBox>(form, "defIdTextBox").Text);
         Assert.Equal(new[] { "20801", "3", "https://example.test/sales/20801" },
-            new[] { form.editForm.fvp.Text, form.editForm.fvq.Text, form.editForm.fvv.Text });
+            new[] { form.editForm.playerIdTextBox.Text, form.editForm.playerRareIdTextBox.Text, form.editForm.priceHistoryTextBox.Text });
         form.Close();
     }
 
