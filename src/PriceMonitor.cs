@@ -22,7 +22,7 @@ public class PriceMonitor
         {
             Window = new MonitorForm();
         }
-        Window.aia = v;
+        Window.viewData = v;
         Window.Show();
         Window.BringToFront();
     }
@@ -55,7 +55,7 @@ public class PriceMonitor
 
         // Returns -1 when the browser control is missing or its window was closed, after opening
         // the panel.
-        if (Window == null || Window.IsDisposed || Window.aic == null)
+        if (Window == null || Window.IsDisposed || Window.browser == null)
         {
             ShowPanel(null);
             return -1;
@@ -64,9 +64,9 @@ public class PriceMonitor
         var tcs = new TaskCompletionSource<bool>();
         // Invoke returns at the lambda's first await, so the TaskCompletionSource signals when the
         // script call has finished.
-        this.Window.aic.Invoke(new Action(async () =>
+        this.Window.browser.Invoke(new Action(async () =>
         {
-            if (Window.aic.CoreWebView2 == null)
+            if (Window.browser.CoreWebView2 == null)
             {
                 tcs.SetResult(true);
                 return;
@@ -76,7 +76,7 @@ public class PriceMonitor
                 // Keeps successful sales among the first 15 rows, sorts their third column
                 // numerically and stores index 1. For example, 1200, 1500 and 900 give 1200. With
                 // fewer than two sales, or when the fetch fails, it stores 0.
-                await Window.aic.CoreWebView2.ExecuteScriptAsync($@"(async () => {{ 
+                await Window.browser.CoreWebView2.ExecuteScriptAsync($@"(async () => {{ 
                 var a = await fetch({JsonSerializer.Serialize(url)});
                 var b = await a.text();
 
@@ -107,21 +107,21 @@ public class PriceMonitor
         while (true)
         {
             tcs = new TaskCompletionSource<bool>();
-            this.Window.aic.Invoke(new Action(async () =>
+            this.Window.browser.Invoke(new Action(async () =>
             {
                 // Without CoreWebView2 the loop ends with result 0.
-                if (Window.aic.CoreWebView2 == null)
+                if (Window.browser.CoreWebView2 == null)
                 {
                     tcs.SetResult(true);
                     return;
                 }
-                var price = await Window.aic.ExecuteScriptAsync($"window.hxMinSoldFor{nowId}");
+                var price = await Window.browser.ExecuteScriptAsync($"window.hxMinSoldFor{nowId}");
                 // The result comes back as JSON, so a string value is quoted.
                 int.TryParse(price.Replace("\"", ""), out result);
                 if (price != "null")
                 {
                     // Removing the global keeps one entry from being left behind per request.
-                    await Window.aic.ExecuteScriptAsync($"delete window.hxMinSoldFor{nowId}");
+                    await Window.browser.ExecuteScriptAsync($"delete window.hxMinSoldFor{nowId}");
                     tcs.SetResult(true);
                 }
                 else
@@ -155,7 +155,6 @@ public class PriceMonitor
         }
 
         string normalizedPlatform = platform.ToLower() == "pc" ? "pc" : "ps";
-        platform = normalizedPlatform;
         // Every "sales" in the URL becomes "player", pointing at the player page.
         url = url.Replace("sales", "player");
 
@@ -166,7 +165,7 @@ public class PriceMonitor
             nowId = requestCounter;
         }
 
-        if (Window == null || Window.IsDisposed || Window.aic == null)
+        if (Window == null || Window.IsDisposed || Window.browser == null)
         {
             ShowPanel(null);
             return -1;
@@ -174,16 +173,16 @@ public class PriceMonitor
 
         var tcs = new TaskCompletionSource<bool>();
         var priceClass = $".price-box.player-price-not-{normalizedPlatform}.price-box-original-player";
-        this.Window.aic.Invoke(new Action(async () =>
+        this.Window.browser.Invoke(new Action(async () =>
         {
-            if (Window.aic.CoreWebView2 == null)
+            if (Window.browser.CoreWebView2 == null)
             {
                 tcs.SetResult(true);
                 return;
             }
             try
             {
-                await Window.aic.CoreWebView2.ExecuteScriptAsync($@"(async () => {{ 
+                await Window.browser.CoreWebView2.ExecuteScriptAsync($@"(async () => {{ 
                 var a = await fetch({JsonSerializer.Serialize(url)});
                 var b = await a.text();
 
@@ -206,19 +205,19 @@ public class PriceMonitor
         while (true)
         {
             tcs = new TaskCompletionSource<bool>();
-            this.Window.aic.Invoke(new Action(async () =>
+            this.Window.browser.Invoke(new Action(async () =>
             {
                 // Without CoreWebView2 the loop ends with result 0.
-                if (Window.aic.CoreWebView2 == null)
+                if (Window.browser.CoreWebView2 == null)
                 {
                     tcs.SetResult(true);
                     return;
                 }
-                var price = await Window.aic.ExecuteScriptAsync($"window.hxNowPrice{nowId}");
+                var price = await Window.browser.ExecuteScriptAsync($"window.hxNowPrice{nowId}");
                 int.TryParse(price.Replace("\"", ""), out result);
                 if (price != "null")
                 {
-                    await Window.aic.ExecuteScriptAsync($"delete window.hxNowPrice{nowId}");
+                    await Window.browser.ExecuteScriptAsync($"delete window.hxNowPrice{nowId}");
                     tcs.SetResult(true);
                 }
                 else

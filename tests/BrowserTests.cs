@@ -130,12 +130,12 @@ public class BrowserTests
         WebView2.DefaultScriptHandler = SalesPage("1,200", "1,500", "900");
         monitor.ShowPanel(null);
         Assert.Equal(1200, Request(() => monitor.GetMinSoldPrice(url, "pc")));
-        monitor.Window.aic.CoreWebView2.ScriptHandler = SalesPage("1,200");
+        monitor.Window.browser.CoreWebView2.ScriptHandler = SalesPage("1,200");
         Assert.Equal(0, Request(() => monitor.GetMinSoldPrice(url, "pc")));
         Assert.Equal(1200, Request(() => monitor.GetNowPrice(url, "pc")));
-        monitor.Window.aic.CoreWebView2.ScriptHandler = SalesPage(null);
+        monitor.Window.browser.CoreWebView2.ScriptHandler = SalesPage(null);
         Assert.Equal(0, Request(() => monitor.GetMinSoldPrice(url, "ps")));
-        monitor.Window.aic.CoreWebView2.ScriptHandler = SalesPage();
+        monitor.Window.browser.CoreWebView2.ScriptHandler = SalesPage();
         Assert.Equal(0, Request(() => monitor.GetNowPrice(url, "ps")));
         WebView2.DefaultScriptHandler = null;
         monitor.Window.Close();
