@@ -51,7 +51,7 @@ partial class AccountSelectForm
         button_cancel.TabIndex = 2;
         button_cancel.Text = "取消";
         button_cancel.UseVisualStyleBackColor = true;
-        button_cancel.Click += button1_Click;
+        button_cancel.Click += button_cancel_Click;
         // 
         // linkLabel_selectedAll
         // 

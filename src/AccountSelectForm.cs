@@ -30,23 +30,23 @@ public partial class AccountSelectForm : Form
 
         for (int i = 0; i < this.lst_accountInfo.Count; i++)
         {
-            AccountView xx = this.lst_accountInfo[i];
+            AccountView accountView = this.lst_accountInfo[i];
             // This assumes lst_Task is at least as long as lst; a shorter list throws here.
-            AccountInfo yy = this.lst_taskInfo[i];
+            AccountInfo taskInfo = this.lst_taskInfo[i];
 
             // Skips views already in MarketItemStore.Items and accounts whose certificationRespons
             // is null, so only accounts with that response set and not yet stored are offered.
-            if (MarketItemStore.Items.Contains( xx )) continue;
+            if (MarketItemStore.Items.Contains( accountView )) continue;
 
-            if (yy.certificationRespons == null) continue;
+            if (taskInfo.certificationRespons == null) continue;
 
-            AccountListItem txtStruct = new AccountListItem( );
-            txtStruct.ListItemString = xx.Tb_account.Text;
+            AccountListItem listItem = new AccountListItem( );
+            listItem.ListItemString = accountView.Tb_account.Text;
             // Stores the index in the input lists, not the row in the list box, because skipped
             // entries make the two differ. For example, if entry 0 is skipped, entry 1 shows as
             // the first row but keeps Item_Index 1.
-            txtStruct.Item_Index = i;
-            this.checkedListBox_accountList.Items.Add( txtStruct );
+            listItem.Item_Index = i;
+            this.checkedListBox_accountList.Items.Add( listItem );
         }
     }
 
@@ -55,15 +55,15 @@ public partial class AccountSelectForm : Form
     {
 
     }
-    private void button1_Click( object sender, EventArgs e )
+    private void button_cancel_Click( object sender, EventArgs e )
     {
         Close( );
     }
 
     private void button_confirm_Click( object sender, EventArgs e )
     {
-        var dsd = this.checkedListBox_accountList.CheckedItems;
-        if (dsd == null || dsd.Count <= 0)
+        var checkedItems = this.checkedListBox_accountList.CheckedItems;
+        if (checkedItems == null || checkedItems.Count <= 0)
         {
             MessageBox.Show( "请选择要导入的账号" );
             return;
@@ -71,10 +71,10 @@ public partial class AccountSelectForm : Form
 
         List<AccountView> lst_accountInfo = new List<AccountView>( );
         List<AccountInfo> lst_taskInfo = new List<AccountInfo>( );
-        foreach (AccountListItem ti in dsd)
+        foreach (AccountListItem item in checkedItems)
         {
-            lst_accountInfo.Add( this.lst_accountInfo[(int)ti.Item_Index] );
-            lst_taskInfo.Add( this.lst_taskInfo[(int)ti.Item_Index] );
+            lst_accountInfo.Add( this.lst_accountInfo[item.Item_Index] );
+            lst_taskInfo.Add( this.lst_taskInfo[item.Item_Index] );
         }
 
         // Resets the main form's service number choice to its first entry before the sweep window

@@ -5,13 +5,13 @@ public class MarketItemStore
     public static List<AccountView> Items = new ();
     
     
-    public static void AddItems(List<AccountView> defIds)
+    public static void AddItems(List<AccountView> accounts)
     {
-        Items.AddRange(defIds);
+        Items.AddRange(accounts);
     }
-    public static void RemoveItems(List<AccountView> defIds)
+    public static void RemoveItems(List<AccountView> accounts)
     {
-        Items.RemoveAll(defIds.Contains);
+        Items.RemoveAll(accounts.Contains);
     }
     
     

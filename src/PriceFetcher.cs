@@ -123,7 +123,7 @@ public class PriceFetcher
             System.IO.File.WriteAllLines(cachePath, priceCache.Select(x => x.ToString()));
         }
     }
-    public static async Task<FutbinModel> GetPriceAsync(long ID, string platform, string token)
+    public static async Task<FutbinModel> GetPriceAsync(long ID, string platform, string proxyServer)
     {
         try
         {
@@ -136,8 +136,7 @@ public class PriceFetcher
                 return localPrice;
             }
 
-            // The token argument is passed on as the proxy setting for the client.
-            var priceData = await FetchPriceFromFutbinAsync(ID, platform, token);
+            var priceData = await FetchPriceFromFutbinAsync(ID, platform, proxyServer);
             if (priceData != null)
             {
                 // Only non-null results are cached, so a failed fetch is tried again on the next
@@ -153,12 +152,12 @@ public class PriceFetcher
         }
     }
 
-    public static async Task<FutbinModel> FetchPriceFromFutbinAsync(long ID, string platform, string ProxyServer)
+    public static async Task<FutbinModel> FetchPriceFromFutbinAsync(long ID, string platform, string proxyServer)
     {
         try
         {
             platform = platform.ToUpper() == "PC" ? "PC" : "PS";
-            using HttpClient client = await HttpPostHelper.Post(ProxyServer);
+            using HttpClient client = await HttpPostHelper.Post(proxyServer);
             var url = $"https://www.futbin.org/futbin/api/{lastUpdateDate}/fetchPriceInformation?playerresource={ID}&platform={platform}";
             HttpResponseMessage response = await client.GetAsync(url);
             // A 403 is only logged; the body is still read and deserialized afterwards.
@@ -168,8 +167,7 @@ public class PriceFetcher
             }
             // 读取响应内容  
             string responseBody = await response.Content.ReadAsStringAsync();
-            var json = JsonConvert.DeserializeObject<FutbinModel>(responseBody);
-            return json;
+            return JsonConvert.DeserializeObject<FutbinModel>(responseBody);
         }
         catch (System.Exception)
         {
