@@ -8,7 +8,7 @@ using System;
 public static class AppContext
 {
     public static FifaJiekaByToken.Main MainForm;
-    public static SbcMainForm LogF;
+    public static SbcMainForm LogForm;
     public static AuthData AuthInfo;
     public static TimeWindow TwFns = new TimeWindow();
     public static string FjbFolderBasePath = FifaJiekaByToken.Main.RootPath;

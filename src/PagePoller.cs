@@ -12,8 +12,8 @@ public class PagePoller
     public void Begin(IPage page, PageContext context)
     {
         running = true;
-        Thread @as = new Thread(Poll);
-        @as.Start();
+        Thread pollThread = new Thread(Poll);
+        pollThread.Start();
     }
 
     public void Stop()

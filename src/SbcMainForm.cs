@@ -29,7 +29,7 @@ public partial class SbcMainForm : Form
     private void FormEasySbc_Load(object sender, EventArgs e)
     {
         // Registers this form as the shared log target held in AppContext.
-        AppContext.LogF = this;
+        AppContext.LogForm = this;
         // Expiry is active_time plus valid_time hours; for example, an active time of 08:00 with
         // valid_time 24 shows 08:00 on the next day. Value throws if active_time holds no value.
         Text= this.Text+ AppInfo.VersionInfo +"  "+ Localizer.GetString( "过期", "时间" ) +":"+ AppContext.TwFns.active_time.Value.AddHours(AppContext.TwFns.valid_time).ToString( "yyyy-MM-dd HH:mm:ss" );

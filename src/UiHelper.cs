@@ -22,9 +22,9 @@ public class UiHelper
         {
             AppContext.MainForm.AppendLog(message, null);
         }
-        else if (AppContext.LogF != null && !AppContext.LogF.IsDisposed)
+        else if (AppContext.LogForm != null && !AppContext.LogForm.IsDisposed)
         {
-            AppContext.LogF.AppendLog(message);
+            AppContext.LogForm.AppendLog(message);
         }
         if (AppGlobals.LogWindow != null && !AppGlobals.LogWindow.IsDisposed)
         {

@@ -102,7 +102,7 @@ public class StartTests
     {
         var main = ShowMain("easySbc");
         var sbc = Application.OpenForms.OfType<SbcMainForm>().Last();
-        Assert.Same(sbc, AppContext.LogF);
+        Assert.Same(sbc, AppContext.LogForm);
         Assert.Equal("彗星自动sbc滚卡" + AppInfo.VersionInfo + "  过期时间:2026-12-25 08:00:00", sbc.Text);
         sbc.Hide();
         main.Close();
